@@ -70,8 +70,8 @@ namespace TweetProcessorContract
                             if ( string.Compare( pv.First(), att.Name, true ) == 0 )
                             {
                                 // The value is set as a string, so the property must be of type
-                                // string; the SPACE marker is not turned back into spaces.
-                                info.SetValue( options, pv[ 1 ], null );
+                                // string; the SPACE marker is turned back into spaces.
+                                info.SetValue( options, pv[ 1 ].Replace( SPACE, " " ), null );
                                 result = true;
                                 break;
                             }
