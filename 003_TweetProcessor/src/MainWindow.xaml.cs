@@ -92,6 +92,7 @@ namespace TweetProcessor
 
         private void UpdateGridHandler(List<MessageInfo> messages)
         {
+            MessageListBox.Items.Clear();
             foreach (MessageInfo msg in messages)
             {
                 TextBlock tb = new TextBlock();
