@@ -27,6 +27,11 @@ namespace Tests
             Assert.Equal("ann@example.com", options.To);
             Assert.Equal("Hello there", options.Subject);
             Assert.False(options.Initialised);
+
+            MailOptions empty = CommandOptionsFactory.ParseOptions<MailOptions>("to=\"\" subject=\"  \"");
+
+            Assert.Equal("", empty.To);
+            Assert.Equal("", empty.Subject);
         }
 
         [Fact]

@@ -59,6 +59,12 @@ namespace TweetProcessor
             if (!TweetProcess.Authenticate(ConsumerKey, ConsumerSecret, AccessToken.Token, AccessToken.TokenSecret))
             {
                 AccessToken = GetNewAuthorization(ConsumerKey, ConsumerSecret);
+                if (null == AccessToken)
+                {
+                    MessageBox.Show("Failed to authenticate with valid Twitter account!");
+                    this.Close();
+                    return;
+                }
             }
             // The token is saved after this check, so the file holds either the stored token that
             // passed or the newly issued one.
@@ -86,8 +92,9 @@ namespace TweetProcessor
 
             UpdateGridDelegate dlg = new UpdateGridDelegate(UpdateGridHandler);
             // UpdateListHandler is called from the background task, so the ListBox is only touched
-            // through the Dispatcher on the UI thread.
-            Dispatcher.BeginInvoke(dlg, _messages);
+            // through the Dispatcher on the UI thread, and it is handed a copy of the list, which
+            // the next batch leaves alone.
+            Dispatcher.BeginInvoke(dlg, new List<MessageInfo>(_messages));
         }
 
         private void UpdateGridHandler(List<MessageInfo> messages)

@@ -44,7 +44,7 @@ namespace TweetProcessorContract
             // Odd-indexed pieces lie between quote pairs, e.g. a "b c" d gives pieces [a , b c,
             // d], and only "b c" becomes b_|_c.
             for ( var k = 1; k < frs.Count(); k += 2 )
-                frs[ k ] = frs[ k ].Split( new[] { ' ' } ).Select( s => s.Trim() ).Where( s => s.Length > 0 ).Aggregate( ( a, b ) => a + SPACE + b );
+                frs[ k ] = string.Join( SPACE, frs[ k ].Split( new[] { ' ' } ).Select( s => s.Trim() ).Where( s => s.Length > 0 ) );
 
             return frs.Aggregate( ( a, b ) => a + b );
         }
