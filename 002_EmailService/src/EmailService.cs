@@ -37,33 +37,37 @@ namespace EmailService
                 {
                     string[] destList = toList.ToArray();
 
-                    MailMessage mailMessage = new MailMessage(from, destList.First());
+                    using (MailMessage mailMessage = new MailMessage(from, destList.First()))
+                    {
                     
 
-                    // Walks the original array, so index 0 is skipped here because it is already
-                    // the To address; the rest become CC.
-                    foreach (string destEmail in toList)
-                    {
-                        //add all other emails to CC
-                        if (counter != 0)
+                        // Walks the original array, so index 0 is skipped here because it is already
+                        // the To address; the rest become CC.
+                        foreach (string destEmail in toList)
                         {
-                            mailMessage.CC.Add(destEmail);
+                            //add all other emails to CC
+                            if (counter != 0)
+                            {
+                                mailMessage.CC.Add(destEmail);
+                            }
+
+                            counter++;
                         }
 
-                        counter++;
+                        mailMessage.IsBodyHtml = true;
+                        mailMessage.Subject = subject;
+                        mailMessage.Body = body;
+
+                        //create the mail client
+                        using (SmtpClient smtpClient = new SmtpClient(SMTPServer))
+                        {
+
+                            smtpClient.Credentials = new NetworkCredential(smtpUserName, smtpPassword);
+                            smtpClient.Send(mailMessage);
+                            // The success text is set only after Send returns, so any send exception
+                            // leaves the message from the catch instead.
+                        }
                     }
-
-                    mailMessage.IsBodyHtml = true;
-                    mailMessage.Subject = subject;
-                    mailMessage.Body = body;
-
-                    //create the mail client
-                    SmtpClient smtpClient = new SmtpClient(SMTPServer);
-
-                    smtpClient.Credentials = new NetworkCredential(smtpUserName, smtpPassword);
-                    smtpClient.Send(mailMessage);
-                    // The success text is set only after Send returns, so any send exception
-                    // leaves the message from the catch instead.
                     error = "Success";
                 }
                 else
