@@ -35,14 +35,12 @@ namespace EmailService
                 // and throw inside the try, ending as an error result instead of a send.
                 if (toList != null && toList.FirstOrDefault() != null)
                 {
-                    string[] destList = toList.ToArray();
-
-                    using (MailMessage mailMessage = new MailMessage(from, destList.First()))
+                    using (MailMessage mailMessage = new MailMessage(from, toList.First()))
                     {
                     
 
-                        // Walks the original array, so index 0 is skipped here because it is already
-                        // the To address; the rest become CC.
+                        // Index 0 is skipped here because it is already the To address; the rest
+                        // become CC.
                         foreach (string destEmail in toList)
                         {
                             //add all other emails to CC

@@ -24,9 +24,7 @@ namespace TweetProcessorContract
 
             var result = new T();
 
-            var type = typeof( T );
-
-            var properties = type.GetProperties();
+            var properties = typeof( T ).GetProperties();
 
             // Becomes false if any fragment fails to match a parameter, so one unknown option
             // marks the whole result uninitialised; empty text leaves it true.
