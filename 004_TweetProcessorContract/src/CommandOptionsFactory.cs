@@ -38,13 +38,13 @@ namespace TweetProcessorContract
 
         private static string ProcessQuotes( string narrative )
         {
-            var frs = narrative.Split( new[] { '"' } ).ToList();
+            var pieces = narrative.Split( new[] { '"' } ).ToList();
             // Odd-indexed pieces lie between quote pairs, e.g. a "b c" d gives pieces [a , b c,
             // d], and only "b c" becomes b_|_c.
-            for ( var k = 1; k < frs.Count(); k += 2 )
-                frs[ k ] = string.Join( SPACE, frs[ k ].Split( new[] { ' ' } ).Select( s => s.Trim() ).Where( s => s.Length > 0 ) );
+            for ( var k = 1; k < pieces.Count(); k += 2 )
+                pieces[ k ] = string.Join( SPACE, pieces[ k ].Split( new[] { ' ' } ).Select( s => s.Trim() ).Where( s => s.Length > 0 ) );
 
-            return frs.Aggregate( ( a, b ) => a + b );
+            return pieces.Aggregate( ( a, b ) => a + b );
         }
 
         private static bool ProcessOption( string fragment, CommandOptions options, System.Reflection.PropertyInfo[] infos )
@@ -52,8 +52,8 @@ namespace TweetProcessorContract
             var result = false;
             // Only the text before the first and after the second '=' is used, so "q=a=b" sets q
             // to "a".
-            var pv = fragment.Split( new[] { '=' } ).ToList();
-            if ( pv.Count > 1 )
+            var nameValue = fragment.Split( new[] { '=' } ).ToList();
+            if ( nameValue.Count > 1 )
             {
                 foreach ( var info in infos )
                 {
@@ -65,11 +65,11 @@ namespace TweetProcessorContract
                         {
                             // Parameter names match case-insensitively, and the first matching
                             // property wins.
-                            if ( string.Compare( pv.First(), att.Name, true ) == 0 )
+                            if ( string.Compare( nameValue.First(), att.Name, true ) == 0 )
                             {
                                 // The value is set as a string, so the property must be of type
                                 // string; the SPACE marker is turned back into spaces.
-                                info.SetValue( options, pv[ 1 ].Replace( SPACE, " " ), null );
+                                info.SetValue( options, nameValue[ 1 ].Replace( SPACE, " " ), null );
                                 result = true;
                                 break;
                             }
